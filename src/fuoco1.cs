@@ -5,7 +5,7 @@ using UnityEngine;
 /// source.
 /// </summary>
 public class fuoco1 : MonoBehaviour {
-	public float danno;
+	public int danno;
 	public float velocita;
 	float tempoTrascorso;
 	public CharacterCon padre;
@@ -54,7 +54,7 @@ public class fuoco1 : MonoBehaviour {
 
 	public void fuocoCordaDue() {
 		padre.audio.pitch += 0.1f;
-		padre.audio.PlayOneShot(padre.suonoFuoco3);
+		padre.audio.PlayOneShot(padre.suonoFuoco2);
 		// Velocity is reapplied at base speed along the new facing, so earlier speedups are lost.
 		transform.Rotate (new Vector3(0,0,90));
 		rigidbody.velocity = transform.right*velocita;
@@ -62,7 +62,7 @@ public class fuoco1 : MonoBehaviour {
 
 	public void fuocoCordaTre() {
 		padre.audio.pitch += 0.1f;
-		padre.audio.PlayOneShot(padre.suonoFuoco2);
+		padre.audio.PlayOneShot(padre.suonoFuoco3);
 		// Example: speed 10 becomes 15, and after a second press 22.5.
 		rigidbody.velocity = rigidbody.velocity*1.5f;
 	}

@@ -57,8 +57,8 @@ public class fuoco2 : MonoBehaviour {
 			if (vitaScudo <= 0) {
 				// Overflow damage passes to the owner: with vitaScudo 1 and a hit of 3, the owner
 				// takes 2.
-				padre.colpito(-vitaScudo);
 				muori();
+				padre.colpito(-vitaScudo);
 			}
 		}
 	}
