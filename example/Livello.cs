@@ -43,7 +43,7 @@ public static class Livello {
 		Enemyco3 t = go.AddComponent<Enemyco3>();
 		t.an = go.AddComponent<Animation>();
 		t.sparo = sparo;
-		t.tempoDiFuoco = 4f;
+		t.tempoDiFuoco = 6f;
 		t.POF = Figlio(go, "POF", -1, 1);
 		t.espSuono = espSuono;
 	}
@@ -148,7 +148,7 @@ public static class Livello {
 		Torretta("Enemyco3 momba", 400, momba.gameObject, botto);
 		Enemyco6 mira = Nemico("Enemyco6", 500, 1, 1, 1, false, false).AddComponent<Enemyco6>();
 		mira.sparo = dritto;
-		mira.tempoDiFuoco = 2f;
+		mira.tempoDiFuoco = 3f;
 		mira.espSuono = botto;
 		Corpo("corda", false, 530, 2, 1, 4, "Untagged", 0, true, null).AddComponent<corda>();
 	}

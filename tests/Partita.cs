@@ -40,6 +40,6 @@ public abstract class Partita {
 		return (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.Euler(0, yaw, 0));
 	}
 
-	/// <summary>The player's freeze explosion, as shot three makes it.</summary>
-	protected static GameObject PlayerFreeze { get { return ((fuoco3)Con.fuoco3prefab.GetComponent("fuoco3")).esplosioneCongelamento; } }
+	/// <summary>Shot three's prefab, which holds the player's explosions.</summary>
+	protected static fuoco3 Shot3 { get { return (fuoco3)Con.fuoco3prefab.GetComponent("fuoco3"); } }
 }

@@ -265,7 +265,7 @@ public class PlayerTests : Partita {
 		GameObject enemyFreeze = ((MombaBoss2)Get<Enemyco3>("Enemyco3 momba").sparo.GetComponent("MombaBoss2")).esplosione;
 		Spawn(enemyFreeze, 0, 1);
 		GameObject walker = GameObject.Find("Enemyco1");
-		Spawn(PlayerFreeze, walker.transform.position.x, walker.transform.position.y);
+		Spawn(Shot3.esplosioneCongelamento, walker.transform.position.x, walker.transform.position.y);
 		Wait(0.1f);
 		float x = walker.transform.position.x;
 		Press(KeyCode.Q);

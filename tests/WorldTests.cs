@@ -9,8 +9,8 @@ public class WorldTests : Partita {
 		float min = 100, max = 0;
 		for (int i = 0; i < 200; i++) {
 			Wait(0);
-			min = Mathf(min, walker.transform.position.x, true);
-			max = Mathf(max, walker.transform.position.x, false);
+			min = System.Math.Min(min, walker.transform.position.x);
+			max = System.Math.Max(max, walker.transform.position.x);
 		}
 		Assert.InRange(max, 23.3f, 23.6f);
 		Assert.InRange(min, 14.9f, 15.1f);
@@ -22,15 +22,13 @@ public class WorldTests : Partita {
 		Assert.Contains("sound esplosione", Output);
 	}
 
-	static float Mathf(float a, float b, bool min) { return min ? System.Math.Min(a, b) : System.Math.Max(a, b); }
-
 	[Fact]
 	public void Charger_LaunchesAtThePlayerAndExplodes_FrozenItResumes() {
 		Move(Player, 27);
 		Wait(0.1f);
 		Vector3 launch = Velocity("Enemyco2");
 		Assert.True(launch.x < -9);
-		Spawn(PlayerFreeze, GameObject.Find("Enemyco2").transform.position.x, 2.5f);
+		Spawn(Shot3.esplosioneCongelamento, GameObject.Find("Enemyco2").transform.position.x, 2.5f);
 		Wait(0.1f);
 		Assert.Equal(Vector3.zero, Velocity("Enemyco2"));
 		Wait(2);
@@ -43,13 +41,13 @@ public class WorldTests : Partita {
 	[Fact]
 	public void Turret_FiresOnlyWithin50Units_FrozenItStops_DiesAtZeroLife() {
 		Move(Player, 49);
-		Wait(4.1f);
+		Wait(6.1f);
 		Assert.Equal(0, Count("fuocoFlauto(Clone)"));
 		Move(Player, 51);
-		Wait(4.1f);
+		Wait(6.1f);
 		Assert.Equal(1, Count("fuocoFlauto(Clone)"));
-		Spawn(PlayerFreeze, 100, 1);
-		Wait(4.1f);
+		Spawn(Shot3.esplosioneCongelamento, 100, 1);
+		Wait(6.1f);
 		Assert.Equal(1, Count("fuocoFlauto(Clone)"));
 		Wait(2.1f);
 		Assert.Equal(2, Count("fuocoFlauto(Clone)"));
@@ -60,7 +58,7 @@ public class WorldTests : Partita {
 
 	[Fact]
 	public void AimingTurret_FiresAtThePlayerWhileVisible() {
-		Wait(2.1f);
+		Wait(3.1f);
 		Assert.Equal(1, Count("fuocoFlautoDritto(Clone)"));
 		Assert.True(Velocity("fuocoFlautoDritto(Clone)").x < -5.9f);
 		GameObject.Find("Enemyco6").renderer.enabled = false;
@@ -78,7 +76,7 @@ public class WorldTests : Partita {
 		Wait(9.1f);
 		Assert.Equal(0, Count("fuocoFlauto(Clone)"));
 		Move(Player, 90);
-		Wait(4.1f);
+		Wait(6.1f);
 		Assert.Equal(1, Count("fuocoFlauto(Clone)"));
 		Wait(2.5f);
 		Assert.Equal(2, Con.vita);
@@ -88,7 +86,7 @@ public class WorldTests : Partita {
 	[Fact]
 	public void BossShot_FliesTowardMinusXAndHurtsWhatItEnters() {
 		Move(Player, 190);
-		Wait(4.1f);
+		Wait(6.1f);
 		Assert.Equal(new Vector3(-8, 0, 0), Velocity("boss1fuoco1(Clone)"));
 		Wait(1.5f);
 		Assert.Equal(2, Con.vita);
@@ -98,14 +96,14 @@ public class WorldTests : Partita {
 	[Fact]
 	public void LobbedShots_AreThrownUpAndBackThenExplodeOnContact() {
 		Move(Player, 290);
-		Wait(4.1f);
+		Wait(6.1f);
 		Vector3 v = Velocity("FuocoTromba(Clone)");
 		Assert.True(v.x < 0 && v.y > 0);
 		Wait(3);
 		Assert.Equal(0, Count("FuocoTromba(Clone)"));
 		Assert.Equal(1, Count("particelle(Clone)"));
 		Move(Player, 390);
-		Wait(4.1f);
+		Wait(6.1f);
 		v = Velocity("MombaBoss2(Clone)");
 		Assert.True(v.x < 0 && v.y > -v.x * 2.5f);
 		Move(Player, 0);
@@ -122,7 +120,7 @@ public class WorldTests : Partita {
 
 	[Fact]
 	public void Explosion_HurtsWhatEntersBurstsBySizeAndPlaysItsSound() {
-		Spawn(Con.fuoco3prefab.GetComponent("fuoco3") is fuoco3 f ? f.esplosione : null, 100, 1);
+		Spawn(Shot3.esplosione, 100, 1);
 		Wait(0);
 		Assert.Null(GameObject.Find("Enemyco3 flauto"));
 		Assert.Equal(200, Get<ParticleSystem>("particelle(Clone)").particleCount);
