@@ -220,25 +220,26 @@ namespace UnityEngine {
 			if (received == 0) Debug.LogError("SendMessage " + message + " has no receiver!");
 		}
 
-		static List<MonoBehaviour> Behaviours() {
-			return scene.Where(g => !g.gone).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+		/// <summary>The components of that type on the objects still in the scene.</summary>
+		internal static List<T> All<T>() where T : Component {
+			return scene.Where(g => !g.gone).SelectMany(g => g.components.OfType<T>()).ToList();
 		}
 
 		/// <summary>One frame: Start, Update, coroutines due, physics, OnGUI, destroys due.</summary>
 		public static void Frame() {
 			if (pending.HasValue) Load(pending.Value);
 			time += dt;
-			foreach (MonoBehaviour mb in Behaviours().Where(b => !b.started)) {
+			foreach (MonoBehaviour mb in All<MonoBehaviour>().Where(b => !b.started)) {
 				mb.started = true;
 				Invoke(mb, "Start", null);
 			}
-			foreach (MonoBehaviour mb in Behaviours().Where(b => b.started && !b.gone)) Invoke(mb, "Update", null);
+			foreach (MonoBehaviour mb in All<MonoBehaviour>().Where(b => b.started && !b.gone)) Invoke(mb, "Update", null);
 			foreach (Routine r in routines.ToList()) {
 				if (r.owner.gone || time >= r.due && !Step(r)) routines.Remove(r);
 			}
 			Physics.Step();
 			labels.Clear();
-			foreach (MonoBehaviour mb in Behaviours()) Invoke(mb, "OnGUI", null);
+			foreach (MonoBehaviour mb in All<MonoBehaviour>()) Invoke(mb, "OnGUI", null);
 			foreach (KeyValuePair<GameObject, double> d in destroys.Where(d => time >= d.Value - 1e-6).ToList()) {
 				destroys.Remove(d);
 				Remove(d.Key);

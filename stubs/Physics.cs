@@ -64,16 +64,12 @@ namespace UnityEngine {
 
 		static float At(Vector3 v, int k) { return k == 0 ? v.x : k == 1 ? v.y : v.z; }
 
-		static List<BoxCollider> Boxes() {
-			return Engine.scene.Where(g => !g.gone).SelectMany(g => g.components.OfType<BoxCollider>()).ToList();
-		}
-
 		/// <summary>The nearest box within maxDistance; a box that holds the origin is skipped.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask = ~4) {
 			hit = new RaycastHit();
 			Vector3 d = direction * (1 / direction.magnitude);
 			float[] lo = new float[3], hi = new float[3];
-			foreach (BoxCollider b in Boxes().Where(b => (1 << b.gameObject.layer & layerMask) != 0)) {
+			foreach (BoxCollider b in Engine.All<BoxCollider>().Where(b => (1 << b.gameObject.layer & layerMask) != 0)) {
 				b.Bounds(lo, hi);
 				float tin = float.NegativeInfinity, tout = float.PositiveInfinity;
 				for (int k = 0; k < 3; k++) {
@@ -101,11 +97,11 @@ namespace UnityEngine {
 		/// a rigidbody is pushed out of a solid box that has none.
 		/// </summary>
 		internal static void Step() {
-			foreach (Rigidbody rb in Engine.scene.Where(g => !g.gone).Select(g => g.rigidbody).Where(r => (object)r != null).ToList()) {
+			foreach (Rigidbody rb in Engine.All<Rigidbody>()) {
 				if (rb.useGravity) rb.velocity.y -= 9.81f * Engine.dt;
 				rb.transform.position += rb.velocity * Engine.dt;
 			}
-			List<BoxCollider> boxes = Boxes();
+			List<BoxCollider> boxes = Engine.All<BoxCollider>();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			float[] alo = new float[3], ahi = new float[3], blo = new float[3], bhi = new float[3];
 			for (int i = 0; i < boxes.Count; i++) {
