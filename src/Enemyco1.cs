@@ -57,6 +57,7 @@ public class Enemyco1 : MonoBehaviour {
 
 	IEnumerator congelati(float tempo) {
 		frozen = true;
+		rigidbody.velocity = Vector3.zero;
 		anim["walk"].speed = 0;
 		BroadcastMessage("freeze");
 		yield return new WaitForSeconds (tempo);

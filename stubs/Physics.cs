@@ -144,8 +144,6 @@ namespace UnityEngine {
 			if (depth > 0) r.transform.position += n * depth;
 			if (n.x * r.velocity.x < 0) r.velocity.x = 0;
 			if (n.y * r.velocity.y < 0) r.velocity.y = 0;
-			// Friction: what rests on a box stops sliding.
-			if (n.y > 0) r.velocity.x = 0;
 		}
 	}
 }
