@@ -281,7 +281,7 @@ public class CharacterCon : MonoBehaviour {
 		}
 	}
 	
-	public void createShiled(){
+	public void createShield(){
 		shield = true;
 	}
 

@@ -23,7 +23,7 @@ public class fuoco2 : MonoBehaviour {
 	
 	void Start () {
 		transform.parent = padre.transform;
-		padre.createShiled();
+		padre.createShield();
 		materiali = new Material[2];
 		materiali[0] = renderer.material;
 		materiali[1] = materialeDanno;
