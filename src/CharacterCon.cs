@@ -181,32 +181,32 @@ public class CharacterCon : MonoBehaviour {
 		// colpoInModifica is the shot that later key presses reshape; the shot needs padre to
 		// report back through prontoFuoco.
 		colpoInModifica = Instantiate(fuoco1prefab, puntoDiFuoco1.transform.position, puntoDiFuoco1.transform.rotation) as GameObject;
-		fuoco1 partProp = colpoInModifica.GetComponent("fuoco1") as fuoco1;
-		partProp.padre = this;
+		fuoco1 colpo = colpoInModifica.GetComponent("fuoco1") as fuoco1;
+		colpo.padre = this;
 	}
 
 	void fuocoCordaDue() {
 		audio.PlayOneShot(suonoFuoco2);
 		colpoInModifica = Instantiate(fuoco2prefab, puntoDiFuoco2.transform.position, puntoDiFuoco2.transform.rotation) as GameObject;
-		fuoco2 partProp = colpoInModifica.GetComponent("fuoco2") as fuoco2;
-		partProp.padre = this;
+		fuoco2 colpo = colpoInModifica.GetComponent("fuoco2") as fuoco2;
+		colpo.padre = this;
 	}
 
 	void fuocoCordaTre() {
 		audio.PlayOneShot(suonoFuoco3);
 		colpoInModifica = Instantiate (fuoco3prefab, puntoDiFuoco3.transform.position, puntoDiFuoco3.transform.rotation) as GameObject;
-		fuoco3 partProp = colpoInModifica.GetComponent ("fuoco3") as fuoco3;
-		partProp.padre =this;
+		fuoco3 colpo = colpoInModifica.GetComponent ("fuoco3") as fuoco3;
+		colpo.padre =this;
 	}
 
 	void fuocoCordaQuattro() {
 		audio.PlayOneShot(suonoFuoco4);
 		colpoInModifica = Instantiate (fuoco4prefab, puntoDiFuoco41.transform.position, puntoDiFuoco41.transform.rotation) as GameObject;
-		fuoco4 partProp = colpoInModifica.GetComponent ("fuoco4") as fuoco4;		
-		partProp.padre = this;
+		fuoco4 colpo = colpoInModifica.GetComponent ("fuoco4") as fuoco4;		
+		colpo.padre = this;
 		// Shot four owns two extra projectiles from the side fire points.
-		partProp.schiavo1 = Instantiate (fuocoSchiavoPrefab, puntoDiFuoco42.transform.position, puntoDiFuoco42.transform.rotation) as GameObject;
-		partProp.schiavo2 = Instantiate (fuocoSchiavoPrefab, puntoDiFuoco43.transform.position, puntoDiFuoco43.transform.rotation) as GameObject;
+		colpo.schiavo1 = Instantiate (fuocoSchiavoPrefab, puntoDiFuoco42.transform.position, puntoDiFuoco42.transform.rotation) as GameObject;
+		colpo.schiavo2 = Instantiate (fuocoSchiavoPrefab, puntoDiFuoco43.transform.position, puntoDiFuoco43.transform.rotation) as GameObject;
 	}
 
 	/// <summary>
