@@ -9,7 +9,7 @@ public class freezer : MonoBehaviour {
 	public Material materialeFreeze;
 	Material materialeNormale;
 	bool lampeggio = false;
-	float tempoo;
+	float tempoLampeggio;
 	// Use this for initialization
 	void Start () {
 		// The material at start is the one unfreeze restores.
@@ -25,19 +25,19 @@ public class freezer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// tempoo counts the blink down in Update; lamp toggles every 0.1 s until it ends, then always
-	/// leaves the renderer visible.
+	/// tempoLampeggio counts the blink down in Update; lamp toggles every 0.1 s until it ends, then
+	/// always leaves the renderer visible.
 	/// </summary>
 	void lampeggia(float time) {
-		tempoo = time;
+		tempoLampeggio = time;
 		lampeggio = true;
 		StartCoroutine("lamp");
 	}
 
 	void Update() {
 		if (lampeggio == true){
-			tempoo-=Time.deltaTime;
-			if(tempoo<=0) {
+			tempoLampeggio-=Time.deltaTime;
+			if(tempoLampeggio<=0) {
 				lampeggio=false;
 			}
 		}
