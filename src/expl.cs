@@ -8,7 +8,6 @@ public class expl : MonoBehaviour {
 	public ParticleSystem ps;
 	public AudioClip suono;
 	public float durata = 0.2f;
-	[HideInInspector]
 	void Start() {
 		GameObject.Find("Player").audio.PlayOneShot(suono);
 		// Particle count scales with x scale truncated: scale 1 gives 50 * 1 = 50, scale 2 gives
