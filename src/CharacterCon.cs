@@ -167,7 +167,7 @@ public class CharacterCon : MonoBehaviour {
 				if (raggiabile == true) {
 						Physics.Raycast (transform.position, Vector3.down, out RayHit, 0.2f);
 		
-						// RayHit is a field, so a miss leaves the previous frame's hit in place.
+						// A miss leaves RayHit.transform null.
 						if (RayHit.transform != null) {
 								if (RayHit.transform.tag == "Enemy") {
 										RayHit.transform.SendMessage ("miHaiColpito", gameObject);
