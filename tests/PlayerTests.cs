@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 10 of JOBS.md: the player, its four shots, damage, healing, freezing, contact.</summary>
+/// <summary>The player: its four shots, damage, healing, freezing, contact.</summary>
 public class PlayerTests : Partita {
 	[Fact]
 	public void Fire_EachStringFiresItsShotWithItsSoundAndGreysItsSkill() {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 to 20 of JOBS.md: enemies, enemy shots, explosions, hazards and the goal.</summary>
+/// <summary>The world: enemies, enemy shots, explosions, hazards and the goal.</summary>
 public class WorldTests : Partita {
 	[Fact]
 	public void Walker_TurnsAtTheWallAndTheLedge_DiesAtZeroLife() {
